@@ -65,8 +65,8 @@ public class DayNightCycle : MonoBehaviour
         if (time > 86400)
         {
             days++;  //increment the cycle
-            // The overflow past 86400 is dropped rather than carried into the next day.
-            time = 0;
+            // The overflow past 86400 is carried into the next day.
+            time -= 86400;
         }
 
 

@@ -237,9 +237,9 @@ public class Jounal : MonoBehaviour
                 else
                     chapterId = 0;
             }
-            // Going back from other always leaves a page ahead, so next is shown again.
-            nextPageButton.SetActive(true);
         }
+        // Going back from any chapter always leaves a page ahead, so next is shown again.
+        nextPageButton.SetActive(true);
     }
 
 

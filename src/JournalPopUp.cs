@@ -20,7 +20,8 @@ public class JournalPopUp : MonoBehaviour
     public void showPopUp()
     {
         journalPopUp.SetActive(true);
-        // Each call starts its own timer, so an earlier timer can hide a popup shown later.
+        // Only the latest timer runs, so the latest popup stays for its full three seconds.
+        StopAllCoroutines();
         StartCoroutine(Wait());
     }
 

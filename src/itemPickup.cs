@@ -235,9 +235,8 @@ public class itemPickup : MonoBehaviour
 
     //blockRigConstree kind of
     private void blockRig() {
-            gameObject.GetComponent<Rigidbody>().constraints =  RigidbodyConstraints.FreezePosition;
-            // Each assignment replaces the last one, so only the rotation stays frozen.
-            gameObject.GetComponent<Rigidbody>().constraints =  RigidbodyConstraints.FreezeRotation;
+            // Freezes both position and rotation, so the item stays held above the player.
+            gameObject.GetComponent<Rigidbody>().constraints =  RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotation;
         
     }
 

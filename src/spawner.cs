@@ -40,7 +40,7 @@ public class spawner : MonoBehaviour
         spawnWait = Random.Range(spawnLeastWait, spawnMostWait);
         if(maxItems <= itemsSpawned || !DNC.timeOn) 
         {
-            // Once stop is set the coroutine loop ends and does not restart when stop clears.
+            // The coroutine waits while stop is set and spawns again once it clears.
             stop = true;
         }
         else
@@ -65,8 +65,13 @@ public class spawner : MonoBehaviour
     {
         
         yield return new WaitForSeconds(startWait);
-        while (!stop)
+        while (true)
         {
+            if (stop)
+            {
+                yield return null;
+                continue;
+            }
             // itemCount must not exceed spawnItems.Length; the upper bound is exclusive.
             randomItem = UnityEngine.Random.Range(0, itemCount);
 
