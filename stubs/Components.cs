@@ -47,8 +47,9 @@ namespace UnityEngine
             Vector3 p = transform.position + velocity * Time.deltaTime;
             if (p.y < 0)
             {
+                // A body that comes down onto the ground stops there; one on it keeps sliding.
+                velocity = transform.position.y > 0 ? Vector3.zero : new Vector3(velocity.x, 0, velocity.z);
                 p.y = 0;
-                velocity.y = Math.Max(0, velocity.y);
             }
             transform.position = p;
         }
