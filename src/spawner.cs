@@ -40,7 +40,7 @@ public class spawner : MonoBehaviour
         spawnWait = Random.Range(spawnLeastWait, spawnMostWait);
         if(maxItems <= itemsSpawned || !DNC.timeOn) 
         {
-            // The coroutine waits while stop is set and spawns again once it clears.
+            // The coroutine skips spawning while stop is set and spawns again once it clears.
             stop = true;
         }
         else
@@ -67,19 +67,17 @@ public class spawner : MonoBehaviour
         yield return new WaitForSeconds(startWait);
         while (true)
         {
-            if (stop)
+            if (!stop)
             {
-                yield return null;
-                continue;
-            }
-            // itemCount must not exceed spawnItems.Length; the upper bound is exclusive.
-            randomItem = UnityEngine.Random.Range(0, itemCount);
+                // itemCount must not exceed spawnItems.Length; the upper bound is exclusive.
+                randomItem = UnityEngine.Random.Range(0, itemCount);
 
-            // Height is fixed at -0.5 relative to this object; x and z span plus or minus
-            // spawnValues.
-            Vector3 spawnPosition = new Vector3(Random.Range(-spawnValues.x, spawnValues.x), -0.5f, Random.Range(-spawnValues.z, spawnValues.z));
-            itemList.Add(Instantiate(spawnItems[randomItem], spawnPosition + gameObject.transform.TransformPoint(0, 0, 0),gameObject.transform.rotation));
-            itemsSpawned += 1;
+                // Height is fixed at -0.5 relative to this object; x and z span plus or minus
+                // spawnValues.
+                Vector3 spawnPosition = new Vector3(Random.Range(-spawnValues.x, spawnValues.x), -0.5f, Random.Range(-spawnValues.z, spawnValues.z));
+                itemList.Add(Instantiate(spawnItems[randomItem], spawnPosition + gameObject.transform.TransformPoint(0, 0, 0),gameObject.transform.rotation));
+                itemsSpawned += 1;
+            }
             yield return new WaitForSeconds(spawnWait);
         }
 
