@@ -248,7 +248,7 @@ namespace UnityEngine
 
         public static float time
         {
-            get { return (float)(Engine.frameCount * 0.02); }
+            get { return (float)Engine.seconds; }
         }
     }
 
