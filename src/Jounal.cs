@@ -174,9 +174,10 @@ public class Jounal : MonoBehaviour
         }
 
         //If chapter is other, disable next page button upon reaching end
-        else if(chapterId == 3) 
+        if(chapterId == 3) 
         {
-            // Checked after incrementing, so next hides when the last other page is reached.
+            // Checked after incrementing and after the leaf or animal branch moves here, so next
+            // hides when the last other page is reached.
             if (otherPages.Count - 1 == pageId)
             {
                 nextPageButton.SetActive(false);

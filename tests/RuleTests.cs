@@ -59,8 +59,9 @@ public class RuleTests
         Assert.False(active("NextPage"));
     }
 
-    // A second sight within three seconds keeps its popup for its own three seconds, and paging
-    // back from its chapter shows next again.
+    // A second sight within three seconds keeps its popup for its own three seconds, paging
+    // back from its chapter shows next again, and paging from the last animal page into a
+    // single other page hides next.
     [Fact]
     public void twoSightsInARow()
     {
@@ -75,6 +76,11 @@ public class RuleTests
         run("click LastPage");
         Assert.Equal("OakPage", get<Image>("Journal").sprite.name);
         Assert.True(active("NextPage"));
+        run("hold a 2.2\nwait 0.3\npress e\nwait 0.1\nclick NextPage\nclick NextPage");
+        Assert.Equal("WaterfallPage", get<Image>("Journal").sprite.name);
+        Assert.False(active("NextPage"));
+        run("click NextPage");
+        Assert.DoesNotContain("error", output.ToString());
     }
 
     [Fact]
