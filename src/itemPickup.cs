@@ -174,6 +174,8 @@ public class itemPickup : MonoBehaviour
                 // With zoomTime 0.7 and itemTime 0.5, the timer starts at 1.9 and ends once it
                 // falls below 0.7, so the pickup lasts 1.2 seconds.
                 pickTimer = zoomTime * 2 + itemTime;
+                // A picked-up item is no longer for sale, so a selling shop's timer stops.
+                destroyTimer = -100;
                 // Freezes the player's position during the pickup; the assignment replaces any
                 // earlier constraints.
                 player.GetComponent<Rigidbody>().constraints =  RigidbodyConstraints.FreezePosition;

@@ -146,6 +146,9 @@ public class JobTests
         run("wait 0.3");
         Assert.Empty(around("Stone"));
         Assert.Equal("money: 5", get<Text>("MoneyText").text);
+        run("press n\nwait 0.8\npress e\nwait 2.5\nhold d 0.5");
+        Assert.True(inventory.inv[0] != null);
+        Assert.NotEqual(20f, at("Player").x);
     }
 
     [Fact]
