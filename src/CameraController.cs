@@ -155,8 +155,9 @@ public class CameraController : MonoBehaviour
         {
             Vector3 direction = centerCamPos - cameraPos;
             // The step grows with the squared distance, so a far camera catches up fast, e.g. a
-            // distance of 2 with cameraSpeed 10 gives a step of 0.4 per frame.
-            float speed = direction.sqrMagnitude;
+            // distance of 2 with cameraSpeed 10 gives a step of 0.4 per frame; it never passes
+            // the centre.
+            float speed = Mathf.Min(direction.sqrMagnitude, direction.magnitude * cameraSpeed);
 
             direction = direction.normalized; //richtung
             

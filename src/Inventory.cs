@@ -44,7 +44,7 @@ public class Inventory : MonoBehaviour
         GameObject.FindGameObjectWithTag("Player").GetComponent<DropAndSell>().dropItem(theItem);
         theItem.SetActive(false);
 
-        for(int i = 0;i <= invSize;i++){
+        for(int i = 0;i < inv.Count;i++){
             // Items count as equal when their itemValue names match.
             if(inv[i] != null && theItem.GetComponent<itemValue>().name == inv[i].GetComponent<itemValue>().name) {
 

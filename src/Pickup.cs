@@ -15,6 +15,7 @@ public class Pickup : MonoBehaviour
     public GameObject PickedUpItem;
     public GameObject PlayerScriptObject;
     public PlayerController Controller;
+    private bool shown = true;
     
 
     // Start is called before the first frame update
@@ -40,6 +41,7 @@ public class Pickup : MonoBehaviour
             PlayerAnimator.SetBool("Pickup", true);
 
             Controller.enabled = false;
+            shown = true;
 
             PickupCam.SetActive(true);
 
@@ -53,10 +55,11 @@ public class Pickup : MonoBehaviour
             }
         }
 
-        // This branch also runs every frame when idle, so the controller is re-enabled and the
-        // pickup camera kept hidden constantly.
-        if(isPickingUp == false)
+        // Runs once when a pickup ends (and on the first frame), so an idle close-up leaves the
+        // controller and animator to the item pickups.
+        if(isPickingUp == false && shown)
         {
+            shown = false;
             PlayerAnimator.SetBool("Pickup", false);
 
             PickupCam.SetActive(false);

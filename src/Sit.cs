@@ -26,6 +26,7 @@ public class Sit : MonoBehaviour
         {
             // E toggles, so a second press while touching stands the player up.
             Sits = !Sits;
+            PlayerAnimator.SetBool("Sit", Sits);
         }
 
         if(Sits == true)

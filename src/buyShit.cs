@@ -16,6 +16,7 @@ public class buyShit : MonoBehaviour
     public GameObject soldShield;
 
     public string itemType;
+    bool sold;
 
     // Start is called before the first frame update
     void Start()
@@ -73,14 +74,14 @@ public class buyShit : MonoBehaviour
 
         priceShield.SetActive(false);
         soldShield.SetActive(true);
+        sold = true;
     }
 
     // Update is called once per frame
     void Update()
     {
-        // Nothing disables this stand after a purchase, so it can be bought again while money
-        // lasts.
-        if (standingInFront && Input.GetKeyUp(KeyCode.E) && inventory.money >= price)
+        // A stand sells its item once.
+        if (standingInFront && Input.GetKeyUp(KeyCode.E) && inventory.money >= price && !sold)
         {
             onBuy();
         }

@@ -21,17 +21,23 @@ public class pointOfInterest : MonoBehaviour
     }
 
         /// <summary>
-        /// Any collider sets inside, not only the player.
+        /// Only the player sets inside.
         /// </summary>
         private void OnTriggerEnter(Collider target)
     {
-        inside = true;
+        if (target.tag == "Player")
+        {
+            inside = true;
+        }
 
     }
 
     private void OnTriggerExit(Collider target)
     {
-        inside = false;
+        if (target.tag == "Player")
+        {
+            inside = false;
+        }
     }
 
     void Update()

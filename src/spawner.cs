@@ -50,11 +50,13 @@ public class spawner : MonoBehaviour
 
         for (var i = 0; i < itemsSpawned; i++)
         {
-            if (!itemList[i].activeInHierarchy)
+            // A destroyed item counts as null and is dropped like a picked-up one.
+            if (itemList[i] == null || !itemList[i].activeInHierarchy)
             {
-                // Removing during forward iteration skips the element that shifts into index i.
+                // Stepping back checks the element that shifts into index i.
                 itemList.RemoveAt(i);
                 itemsSpawned--;
+                i--;
             }
 
         }

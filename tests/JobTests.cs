@@ -101,6 +101,8 @@ public class JobTests
         Assert.Equal(find("Stone"), inventory.inv[0]);
         run("wait 0.5");
         Assert.True(get<CameraController>("Player").yOffset < 6);
+        Assert.True(get<Animator>("PlayerModel").GetBool("Pickup"));
+        Assert.False(get<PlayerController>("Player").enabled);
         near(at("Player") + new Vector3(0, 1.8f, 0), at("Stone"));
         run("wait 1");
         Assert.False(active("Stone"));
@@ -160,6 +162,8 @@ public class JobTests
         Assert.False(active("Shirt"));
         Assert.False(active("ShirtStandPrice"));
         Assert.True(active("ShirtStandSold"));
+        Assert.Equal("money: 20", get<Text>("MoneyText").text);
+        run("press e\nwait 0.1");
         Assert.Equal("money: 20", get<Text>("MoneyText").text);
         run("press 5\npress e\nwait 0.1");
         Assert.True(active("Kesha"));
