@@ -16,16 +16,13 @@ public class PlayerController : MonoBehaviour
 
 
     /// <summary>
-    /// Static, so changeForceAmount affects every PlayerController and persists across instances.
+    /// Static, so changeMaxSpeed affects every PlayerController and persists across instances.
     /// </summary>
     public static float maxSpeed = 2;
 
-    /// <summary>
-    /// Changes the speed cap, not forceAmount, despite the parameter name.
-    /// </summary>
-    public void changeForceAmount(float forceAmountIn)
+    public void changeMaxSpeed(float maxSpeedIn)
     {
-        maxSpeed = forceAmountIn;
+        maxSpeed = maxSpeedIn;
     }
 
 

@@ -47,12 +47,12 @@ public class cheatConsole : MonoBehaviour
             // First press sets the speed cap to 6, the next press sets it back to 2, and so on.
             if (speedCheat == true)
             {
-                gameObject.GetComponent<PlayerController>().changeForceAmount(6);
+                gameObject.GetComponent<PlayerController>().changeMaxSpeed(6);
                 speedCheat = false;
             }
             else
             {
-                gameObject.GetComponent<PlayerController>().changeForceAmount(2);
+                gameObject.GetComponent<PlayerController>().changeMaxSpeed(2);
                 speedCheat = true;
             }
             
