@@ -111,11 +111,11 @@ public class Inventory : MonoBehaviour
         return false;
     }
 
-    private bool containInv(GameObject eeh) {
+    private bool containInv(GameObject whatItem) {
         foreach(GameObject item in inv)
         {
             counter ++;
-            if(item.GetComponent<itemValue>().name == eeh.GetComponent<itemValue>().name) {
+            if(item.GetComponent<itemValue>().name == whatItem.GetComponent<itemValue>().name) {
                return true;
             }
         }
