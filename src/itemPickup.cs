@@ -156,8 +156,7 @@ public class itemPickup : MonoBehaviour
                 // When the inventory is full, the animation still runs and the item is thrown back
                 // out at the end.
                 if(!GameObject.FindGameObjectWithTag("Player").GetComponent<Inventory>().full) {
-                    GameObject container = gameObject;
-                    GameObject.FindGameObjectWithTag("Player").GetComponent<Inventory>().addItem(container, 1);
+                    GameObject.FindGameObjectWithTag("Player").GetComponent<Inventory>().addItem(gameObject, 1);
                     GameObject.FindGameObjectWithTag("Player").GetComponent<Inventory>().updateInv();
 
                     pickUpAS.Play();
@@ -186,7 +185,7 @@ public class itemPickup : MonoBehaviour
 
         if(pickTimer > 0)
         {
-            pickTimer -= 1 * Time.deltaTime;
+            pickTimer -= Time.deltaTime;
 
 
             if(pickTimer < zoomTime)

@@ -137,7 +137,7 @@ public class lookUI : MonoBehaviour
         // changed elsewhere.
         if(pickTimer > 0)
         {
-            pickTimer -= 1 * Time.deltaTime;
+            pickTimer -= Time.deltaTime;
 
 
             if(pickTimer < zoomTime)
