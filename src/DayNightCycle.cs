@@ -72,7 +72,7 @@ public class DayNightCycle : MonoBehaviour
 
         currentTime = TimeSpan.FromSeconds(time);
         // TimeSpan.ToString gives "hh:mm:ss", so parts 0 and 1 are the hours and minutes.
-        string[] TimeText = currentTime.ToString().Split(char.Parse(":"));
+        string[] TimeText = currentTime.ToString().Split(':');
         timeText.text = TimeText[0] + ":" + TimeText[1];
 
         // Shifting by 21600 (6:00) puts the sun at 0 degrees at six in the morning and at 90
